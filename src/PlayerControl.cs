@@ -80,9 +80,8 @@ public class PlayerControl : MonoBehaviour
 		if (newCheckPoint > checkpoint)
 		{
 			checkpoint = newCheckPoint;
-			// The first checkpoint gives time since realStartTime; later ones reuse the previous
-			// value, so the result is not a clean interval.
-			checkpointTimer = Time.realtimeSinceStartup - checkpointTimer;
+			// The time since the level started.
+			checkpointTimer = Time.realtimeSinceStartup - realStartTime;
 			Lumos.Event("Player Reach Checkpoint "+newCheckPoint, checkpointTimer);
 		}
 	}

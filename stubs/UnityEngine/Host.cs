@@ -68,7 +68,7 @@ namespace UnityEngine
         static int frameCount;
         static List<GuiEntry> drawing = new List<GuiEntry>();
 
-        public static bool QuitRequested { get; internal set; }
+        public static bool QuitRequested { get; set; }
         /// <summary>What OnGUI drew in the last frame.</summary>
         public static IReadOnlyList<GuiEntry> Gui { get; private set; } = new List<GuiEntry>();
 
