@@ -30,10 +30,12 @@ public class WinZone : MonoBehaviour {
 		if (other.CompareTag("Ninja")) {
 		ninjaFinished  = true;
 		NinjaExitSign.renderer.material = EndIcon[0];
+		NinjaExitSign.SendMessage("NinjaIn", SendMessageOptions.DontRequireReceiver);
 		}
 		if (other.CompareTag("Samurai")) {
 		samuraiFinished  = true;
 		SamuraiExitSign.renderer.material = EndIcon[2];
+		SamuraiExitSign.SendMessage("SamIn", SendMessageOptions.DontRequireReceiver);
 		}	
 	}
 	
@@ -41,10 +43,12 @@ public class WinZone : MonoBehaviour {
 		if (other.CompareTag("Ninja")) {
 			ninjaFinished  = false;
 			NinjaExitSign.renderer.material = EndIcon[1];
+			NinjaExitSign.SendMessage("NinjaOut", SendMessageOptions.DontRequireReceiver);
 		}
 		if (other.CompareTag("Samurai")) {
 			samuraiFinished  = false;
 			SamuraiExitSign.renderer.material = EndIcon[3];
+			SamuraiExitSign.SendMessage("SamOut", SendMessageOptions.DontRequireReceiver);
 		}	
 	}
 
