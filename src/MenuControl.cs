@@ -26,8 +26,7 @@ menuItems[currentMenuItem].selected(true);
 	// 0.5 s rather than one per frame.
 	while (true)
 	{
-		// Feedback blocks navigation here, but Update does not check FeedbackOpen, so Enter still
-		// acts on the current item.
+		// Feedback blocks navigation here until Enter on the Feedback item closes it again.
 		if (!creditsOpen&&!levelsOpen&&!FeedbackOpen)
 		{
 			//Move up the list
@@ -155,7 +154,7 @@ void  Update ()
 				StartCoroutine(openCredits(true));
 				break;
 			case 3:
-				showFeedback(true);
+				showFeedback(!FeedbackOpen);
 				break;
 			case 4:
 				Application.Quit();
