@@ -32,8 +32,8 @@ public class SpikeTests
             box.isTrigger = true;
             spike.AddComponent<Spike>();
         });
-        Application.LoadLevel("Spike test");
-        for (int i = 0; i < 5; i++) Host.Frame(new string[0], 0, 0);
+        Play.Load("Spike test");
+        Play.Run(5);
 
         var hero = GameObject.Find("Ninja");
         Assert.True(hero.GetComponent<Ninja>().onGround);
