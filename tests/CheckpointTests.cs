@@ -20,4 +20,19 @@ public class CheckpointTests
         Assert.True(Play.Get<checkpoint>("Checkpoint 1").check);
         Assert.False(Play.Find("Spawn 1").renderer.enabled);
     }
+
+    [Fact]
+    public void ALowerOrEqualCheckpointChangesNothing()
+    {
+        Play.Load("Level1");
+        Play.Run(2);
+        Play.Place("Ninja", 56, 1);
+        Play.Run(2);
+        Play.Place("Ninja", 0, 1);
+        string output = Play.Output(() => Play.Run(2));
+        Play.Place("Ninja", 56, 1);
+        output += Play.Output(() => Play.Run(2));
+        Assert.Equal(1, Play.Get<PlayerControl>("Main Camera").checkpoint);
+        Assert.DoesNotContain("Checkpoint", output);
+    }
 }
