@@ -187,7 +187,7 @@ public static class Scenes
         var fanBase = Make("Fan Base", 45, 0.25f, 2);
         var fan = Solid("Fan", 45, 6, 2, 2, 12, 4, "Untagged", true).AddComponent<Fan>();
         fan.transform.parent = fanBase.transform;
-        fan.fanForce = 30;
+        fan.fanForce = 15;
         Make("Fan Particles", 45, 0.5f, 2, "Untagged", fan.gameObject).AddComponent<ParticleEmitter>().gameObject.AddComponent<e>();
         var fanLever = Switch("Fan Lever", 42, true).AddComponent<Button>();
         fanLever.lever = true;
