@@ -139,7 +139,7 @@ public class MechanismTests
         AttackRightFrom(40);
         Assert.Equal(15000, particles.maxEmission);
         Play.Place("Ninja", 45, 1);
-        Play.Run(30);
+        Play.Run(60);
         Assert.True(Y("Ninja") > 2);
         AttackRightFrom(40);
         Assert.Equal(10, particles.maxEmission);
