@@ -146,10 +146,8 @@ namespace UnityEngine
         public Collider collider => gameObject.collider;
 
         public bool CompareTag(string t) => gameObject.CompareTag(t);
-        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
         public void BroadcastMessage(string methodName) => gameObject.BroadcastMessage(methodName);
         public void BroadcastMessage(string methodName, object value) => gameObject.BroadcastMessage(methodName, value);
         public void BroadcastMessage(string methodName, SendMessageOptions options) => gameObject.BroadcastMessage(methodName, options);
