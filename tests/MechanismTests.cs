@@ -98,17 +98,16 @@ public class MechanismTests
     }
 
     [Fact]
-    public void PlatformMovesAtDistanceOverTimeCarriesAHeroAndReturnsInTheTimeLeft()
+    public void PlatformMovesAtDistanceOverTimeCarriesTheNinjaAndReturnsInTheTimeLeft()
     {
         Start();
-        Play.Run(1, "Switch");
         Play.Run(1, "Wait");
-        Play.Place("Ninja", 16, 1);
-        Play.Place("Samurai", 20, 4.25f);
+        Play.Place("Samurai", 16, 1);
+        Play.Place("Ninja", 20, 4.25f);
         Play.Run(100);
         Assert.Equal(22, X("Platform"), 1);
-        Assert.Equal(22, X("Samurai"), 1);
-        Play.Place("Ninja", 10, 1);
+        Assert.Equal(22, X("Ninja"), 1);
+        Play.Place("Samurai", 10, 1);
         Play.Run(50);
         Assert.Equal(21, X("Platform"), 1);
         Play.Run(50);
