@@ -5,19 +5,11 @@ public class AttackTests
 {
     static Enemy Enemy => Play.Get<Enemy>("Enemy");
 
-    static void Start()
-    {
-        Play.Load("Level1");
-        Play.Run(2);
-    }
-
     [Fact]
     public void NinjaThrowsAShurikenThatHurtsTheEnemyAndIsDestroyed()
     {
-        Start();
-        Play.Place("Ninja", 68, 1);
-        Play.Run(1, "right");
-        Play.Run(1, "Attack");
+        Play.StartLevel();
+        Play.AttackRight("Ninja", 68);
         Assert.NotNull(Play.Find("Shuriken(Clone)"));
         Play.Run(20);
         Assert.Equal(1, Enemy.health);
@@ -27,10 +19,8 @@ public class AttackTests
     [Fact]
     public void ShurikenFliesForOneAndAHalfSeconds()
     {
-        Start();
-        Play.Place("Ninja", 20, 30);
-        Play.Run(1, "right");
-        Play.Run(1, "Attack");
+        Play.StartLevel();
+        Play.AttackRight("Ninja", 20, 30);
         Play.Run(73);
         Assert.NotNull(Play.Find("Shuriken(Clone)"));
         Play.Run(3);
@@ -40,7 +30,7 @@ public class AttackTests
     [Fact]
     public void SamuraiSlashLivesAFifthOfASecondSmashesTheCrateAndKillsTheEnemy()
     {
-        Start();
+        Play.StartLevel();
         Play.Run(1, "Switch");
         Play.Place("Samurai", 82, 1);
         Play.Run(10, "right");
@@ -51,10 +41,8 @@ public class AttackTests
         Play.Run(8);
         Assert.Null(Play.Find("SwordSlash(Clone)"));
 
-        Play.Place("Samurai", 72, 1);
         Play.Place("Enemy", 74, 1);
-        Play.Run(1, "right");
-        Play.Run(1, "Attack");
+        Play.AttackRight("Samurai", 72);
         Play.Run(5);
         Assert.Null(Play.Find("Enemy"));
     }
@@ -62,7 +50,7 @@ public class AttackTests
     [Fact]
     public void EnemyWalksTurnsAtTheWallAndChargesAndHurtsAHeroInSight()
     {
-        Start();
+        Play.StartLevel();
         Assert.Equal(90, Enemy.transform.rotation.eulerAngles.y, 1);
         Play.Run(60);
         Assert.Equal(270, Enemy.transform.rotation.eulerAngles.y, 1);
@@ -79,7 +67,7 @@ public class AttackTests
     [Fact]
     public void EnemyTurnsAtALedgeAndAtAHeroRightBehind()
     {
-        Start();
+        Play.StartLevel();
         Play.Place("Enemy", 109, 1);
         Play.Run(1);
         Assert.Equal(270, Enemy.transform.rotation.eulerAngles.y, 1);

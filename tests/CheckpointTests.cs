@@ -24,8 +24,7 @@ public class CheckpointTests
     [Fact]
     public void ALowerOrEqualCheckpointChangesNothing()
     {
-        Play.Load("Level1");
-        Play.Run(2);
+        Play.StartLevel();
         Play.Place("Ninja", 56, 1);
         Play.Run(2);
         Play.Place("Ninja", 0, 1);

@@ -9,8 +9,7 @@ public class DialogueTests
     [Fact]
     public void ZonesShowTheirTextsInTurnOnceAndAStartedOneRemovesOneAlreadyRun()
     {
-        Play.Load("Level1");
-        Play.Run(2);
+        Play.StartLevel();
         Play.Place("Ninja", 6, 1);
         Play.Run(2);
         Assert.True(Shows("Left and right run, up jumps."));

@@ -9,16 +9,10 @@ public class HeroTests
     static PlayerControl Control => Play.Get<PlayerControl>("Main Camera");
     static ScreenGUI Gui => Play.Get<ScreenGUI>("Main Camera");
 
-    static void Start()
-    {
-        Play.Load("Level1");
-        Play.Run(2);
-    }
-
     [Fact]
     public void SwitchHandsControlToTheOtherHeroAndTheCameraFollowsIt()
     {
-        Start();
+        Play.StartLevel();
         Assert.Equal(Ninja.transform.position.x, Camera.mainCamera.transform.position.x);
         Play.Run(1, "Switch");
         Assert.True(Samurai.controllable);
@@ -42,7 +36,7 @@ public class HeroTests
     [Fact]
     public void AtHealthZeroBothHeroesRespawnAtTheCurrentCheckpoint()
     {
-        Start();
+        Play.StartLevel();
         Play.Place("Ninja", 54, 1);
         Play.Run(20, "right");
         Gui.health = 0;
@@ -58,7 +52,7 @@ public class HeroTests
     [Fact]
     public void NinjaRunsJumpsClingsToTheWallClimbsItAndKicksOff()
     {
-        Start();
+        Play.StartLevel();
         Play.Run(10, "right");
         Assert.Equal(4, Ninja.transform.position.x, 3);
         Play.Run(1, "up");
@@ -83,7 +77,7 @@ public class HeroTests
     [Fact]
     public void SamuraiRunsJumpsButNotIntoAWall()
     {
-        Start();
+        Play.StartLevel();
         Play.Run(1, "Switch");
         Play.Run(40, "left");
         Assert.Equal(-7, Samurai.transform.position.x, 3);
@@ -98,7 +92,7 @@ public class HeroTests
     [Fact]
     public void FollowerFollowsWhenMoreThanThreeAwayAndWaitMakesItStay()
     {
-        Start();
+        Play.StartLevel();
         Play.Run(40, "right");
         float gap = Ninja.transform.position.x - Samurai.transform.position.x;
         Assert.InRange(gap, 3, 5);
@@ -115,7 +109,7 @@ public class HeroTests
     [Fact]
     public void SpecialSendsTheNinjaAboveTheSamuraiOrTheSamuraiSlashing()
     {
-        Start();
+        Play.StartLevel();
         Gui.broPowerRegenPerSec = 0;
         Play.Run(1, "Switch");
         Vector3 before = Ninja.transform.position;
@@ -139,7 +133,7 @@ public class HeroTests
     [Fact]
     public void InputPlaysTheAttackJumpAndRunClipsAndTheWalkerWalks()
     {
-        Start();
+        Play.StartLevel();
         var walker = Play.Find("Walker").animation;
         Assert.True(walker.IsPlaying("Walk"));
         Assert.Equal(6, walker["Walk"].speed);

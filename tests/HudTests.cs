@@ -9,8 +9,7 @@ public class HudTests
     [Fact]
     public void HealthBarLabelAndIconsAreDrawn()
     {
-        Play.Load("Level1");
-        Play.Run(2);
+        Play.StartLevel();
         Gui.health = 50;
         Play.Run(1);
         var bar = Host.Gui.Single(g => g.background == "red");
@@ -26,8 +25,7 @@ public class HudTests
     [Fact]
     public void HealthAndPowerRegenerateCarryingTheRemainderAndStayClamped()
     {
-        Play.Load("Level1");
-        Play.Run(2);
+        Play.StartLevel();
         Gui.health = 50;
         Gui.broPower = 50;
         Play.Run(50);
@@ -43,8 +41,7 @@ public class HudTests
     [Fact]
     public void ControlledHeroIsHurtOncePerCooldownWithAFadingFlashAndTheFollowerNever()
     {
-        Play.Load("Level1");
-        Play.Run(2);
+        Play.StartLevel();
         Play.Place("Ninja", 60, 1);
         Play.Place("Samurai", 60, 1);
         Play.Run(1);

@@ -9,8 +9,7 @@ public class LevelEndTests
     [Fact]
     public void BothHeroesInTheExitTurnTheSignsGreenEndTheLevelAndEnterLoadsTheNext()
     {
-        Play.Load("Level1");
-        Play.Run(2);
+        Play.StartLevel();
         Assert.Equal("Ninja Red", Picture("Ninja Exit Sign"));
         Play.Place("Ninja", 99, 1);
         Play.Place("Samurai", 101, 1);

@@ -6,24 +6,16 @@ public class MechanismTests
     static float X(string name) => Play.Find(name).transform.position.x;
     static float Y(string name) => Play.Find(name).transform.position.y;
 
-    static void Start()
-    {
-        Play.Load("Level1");
-        Play.Run(2);
-    }
-
     static void AttackRightFrom(float x, string hero = "Ninja")
     {
-        Play.Place(hero, x, 1);
-        Play.Run(1, "right");
-        Play.Run(1, "Attack");
+        Play.AttackRight(hero, x);
         Play.Run(10);
     }
 
     [Fact]
     public void BodiesPressTheColourButtonAndALeverFlipsOnEachAttack()
     {
-        Start();
+        Play.StartLevel();
         var button = Play.Find("Button");
         Play.Place("Ninja", 16, 1);
         Play.Run(2);
@@ -53,7 +45,7 @@ public class MechanismTests
     [Fact]
     public void AnimatedLeverAndButtonDrivePlatformsPipesAndClips()
     {
-        Start();
+        Play.StartLevel();
         var lever = Play.Find("Lever");
         Assert.True(lever.animation.IsPlaying("Red"));
         AttackRightFrom(26);
@@ -79,7 +71,7 @@ public class MechanismTests
     [Fact]
     public void OnePressLatchIgnoresLaterExitsAndTheSecondLeverIsSilent()
     {
-        Start();
+        Play.StartLevel();
         var latch = Play.Get<ButtonAnimated1>("Pressure Button");
         latch.onePressOnly = true;
         Play.Place("Ninja", 36, 1);
@@ -100,7 +92,7 @@ public class MechanismTests
     [Fact]
     public void PlatformMovesAtDistanceOverTimeCarriesTheNinjaAndReturnsInTheTimeLeft()
     {
-        Start();
+        Play.StartLevel();
         Play.Run(1, "Wait");
         Play.Place("Samurai", 16, 1);
         Play.Place("Ninja", 20, 4.25f);
@@ -117,7 +109,7 @@ public class MechanismTests
     [Fact]
     public void LoopPlatformPingPongsAndOffHoldsIt()
     {
-        Start();
+        Play.StartLevel();
         AttackRightFrom(26);
         Play.Run(90);
         Assert.InRange(Y("Loop Platform"), 5, 7);
@@ -132,7 +124,7 @@ public class MechanismTests
     [Fact]
     public void FanPushesTheNinjaUpWhileOnAndItsParticlesFollow()
     {
-        Start();
+        Play.StartLevel();
         var particles = Play.Find("Fan Particles").particleEmitter;
         Assert.Equal(10, particles.maxEmission);
         AttackRightFrom(40);
@@ -150,7 +142,7 @@ public class MechanismTests
     [Fact]
     public void SamuraiLiftsTheBoxFromTheSideCarriesItAndDownDropsIt()
     {
-        Start();
+        Play.StartLevel();
         Play.Run(1, "Switch");
         Play.Place("Samurai", 47, 1);
         Play.Run(15, "right");

@@ -14,8 +14,7 @@ public class PauseTests
     [Fact]
     public void PauseSlidesTheBoardInOverTwelveFramesStopsTimeAndResumeStartsIt()
     {
-        Play.Load("Level1");
-        Play.Run(2);
+        Play.StartLevel();
         Play.Run(1, "Pause");
         Assert.Equal(0, Time.timeScale);
         Play.Run(11);
@@ -38,8 +37,7 @@ public class PauseTests
     [Fact]
     public void ControlsPaneRisesAndFallsRestartReloadsAndQuitLoadsTheMenu()
     {
-        Play.Load("Level1");
-        Play.Run(2);
+        Play.StartLevel();
         Play.Run(1, "Switch");
         Pause();
         Play.Run(1, "down");

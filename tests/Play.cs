@@ -16,6 +16,21 @@ static class Play
         Application.LoadLevel(level);
     }
 
+    /// <summary>Level1 with its first two frames run.</summary>
+    public static void StartLevel()
+    {
+        Load("Level1");
+        Run(2);
+    }
+
+    /// <summary>Puts the hero there, turns it right and attacks.</summary>
+    public static void AttackRight(string hero, float x, float y = 1)
+    {
+        Place(hero, x, y);
+        Run(1, "right");
+        Run(1, "Attack");
+    }
+
     /// <summary>Menu, Play, Level 1, then the level's first frame.</summary>
     public static void EnterLevelFromMenu()
     {
