@@ -44,8 +44,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
     }
 
     public static class Physics
@@ -150,7 +148,7 @@ namespace UnityEngine
                 }
                 if (inside || near > far || near >= best) continue;
                 best = (float)near;
-                hitInfo = new RaycastHit { collider = c, point = origin + d * best, distance = best };
+                hitInfo = new RaycastHit { collider = c };
             }
             return hitInfo.collider != null;
         }
