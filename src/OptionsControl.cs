@@ -43,6 +43,9 @@ public class OptionsControl : MonoBehaviour
 	}
 	
 	public IEnumerator enabledOn() {
+		// Ignored while a slide is running so two slides cannot overlap.
+		if(opening) yield break;
+		opening = true;
 		if(!isEnabled) {
 			Time.timeScale = 0;
 			currentMenuItem = 0;
@@ -81,6 +84,7 @@ public class OptionsControl : MonoBehaviour
 			Time.timeScale = 1; 
 			Camera.mainCamera.SendMessage ("pauseGame", isEnabled);
     }
+		opening = false;
 	}
 	
 	public void Update() {

@@ -32,6 +32,18 @@ public class PauseTests
         Assert.False(Options.isEnabled);
         Assert.Equal(1, Time.timeScale);
         Assert.False(Play.Get<PlayerControl>("Main Camera").gamePaused);
+
+        // Pause again while the board slides in, then while it slides out: each is ignored.
+        Play.Run(1, "Pause");
+        Play.Run(5, "Pause");
+        Play.Run(12);
+        Assert.True(Options.isEnabled);
+        Assert.Equal(-1, Options.menuItems[0].transform.position.z);
+        Play.Run(1, "return");
+        Play.Run(5, "Pause");
+        Play.Run(12);
+        Assert.False(Options.isEnabled);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
