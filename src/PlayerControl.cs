@@ -56,6 +56,8 @@ public class PlayerControl : MonoBehaviour
 		// player's z.
 		players[0].SendMessage("setControllable", true);
 		players[1].SendMessage("setControllable", false);
+		// false means players[0] controls, as Update's switch and camera read it.
+		player1Control = false;
 	}
 
 	public virtual void spawn()

@@ -12,7 +12,9 @@ public class HeroTests
     [Fact]
     public void SwitchHandsControlToTheOtherHeroAndTheCameraFollowsIt()
     {
-        Play.StartLevel();
+        Play.Load("Level1");
+        Control.player1Control = true;
+        Play.Run(2);
         Assert.Equal(Ninja.transform.position.x, Camera.mainCamera.transform.position.x);
         Play.Run(1, "Switch");
         Assert.True(Samurai.controllable);
