@@ -35,13 +35,10 @@ public class ScreenGUI : MonoBehaviour
 	[HideInInspector]
 	public float realStartTime;
 
-	public ScreenGUI()
+	public virtual void Start()
 	{
 		width = Screen.width;
 		height = Screen.height;
-	}
-	public virtual void Start()
-	{
 		realStartTime = Time.realtimeSinceStartup;
 		waiting = false;
 	}
@@ -55,8 +52,8 @@ public class ScreenGUI : MonoBehaviour
 			health = 100;
 			broPower = 100;
 		}
-		//sends off special attack
-		if (Input.GetButtonDown("Special"))
+		//sends off special attack, once a frame: OnGUI also runs for layout and other events
+		if (Input.GetButtonDown("Special") && Event.current.type == EventType.Repaint)
 		{
 			// Current power is sent without being spent here; the attacks draw it down through
 			// alterPower.
@@ -78,9 +75,12 @@ public class ScreenGUI : MonoBehaviour
 		GUI.Box(new Rect(Screen.width/10, Screen.width/30 + 10, health * Screen.width/500, Screen.width/50), string.Empty, customStyle);
 		GUI.Label(new Rect(Screen.width/10, Screen.width/30 + 10, health * Screen.width/500, Screen.width/50), health.ToString());
 
-		//health and broPower regenerate
-		healthTimer += Time.deltaTime;
-		broTimer += Time.deltaTime;
+		//health and broPower regenerate, once a frame
+		if (Event.current.type == EventType.Repaint)
+		{
+			healthTimer += Time.deltaTime;
+			broTimer += Time.deltaTime;
+		}
 		// The timer carries its remainder. Example: 10 per second adds 1 power every 0.1 s, and a
 		// frame delta longer than that still adds only 1.
 		if (healthTimer >= (1/healthRegenPerSec))

@@ -69,7 +69,7 @@ namespace UnityEngine
         static List<GuiEntry> drawing = new List<GuiEntry>();
 
         public static bool QuitRequested { get; set; }
-        /// <summary>What OnGUI drew in the last frame.</summary>
+        /// <summary>What OnGUI drew in the last frame's Repaint event.</summary>
         public static IReadOnlyList<GuiEntry> Gui { get; private set; } = new List<GuiEntry>();
 
         public static void RegisterLevel(string name, Action build) { levels[name] = build; }
@@ -80,8 +80,11 @@ namespace UnityEngine
             foreach (var g in go.Tree()) { g.inScene = false; scene.Remove(g); }
         }
 
-        internal static void Draw(string kind, Rect rect, string text, GUIStyle style) =>
-            drawing.Add(new GuiEntry { kind = kind, rect = rect, text = text, background = style?.normal.background?.name });
+        internal static void Draw(string kind, Rect rect, string text, GUIStyle style)
+        {
+            if (Event.current.type == EventType.Repaint)
+                drawing.Add(new GuiEntry { kind = kind, rect = rect, text = text, background = style?.normal.background?.name });
+        }
 
         /// <summary>Runs one frame with these keys and buttons down and these axes held.</summary>
         public static void Frame(IEnumerable<string> down, float horizontal, float vertical)
@@ -105,7 +108,11 @@ namespace UnityEngine
                 if (c.frame < frameCount && Time.now + 1e-6 >= c.wakeAt && !c.owner.gameObject.destroyed && !Advance(c))
                     coroutines.Remove(c);
             drawing = new List<GuiEntry>();
-            foreach (var mb in Behaviours().Where(b => b.started)) Call(mb, "OnGUI");
+            foreach (var type in new[] { EventType.Layout, EventType.Repaint })
+            {
+                Event.current = new Event { type = type };
+                foreach (var mb in Behaviours().Where(b => b.started)) Call(mb, "OnGUI");
+            }
             Gui = drawing;
             foreach (var go in destroyQueue.ToList().SelectMany(g => g.Tree()).ToList()) Remove(go);
             destroyQueue.Clear();

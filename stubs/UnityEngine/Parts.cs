@@ -100,6 +100,15 @@ namespace UnityEngine
 
     public class GUISkin : Object { }
 
+    public enum EventType { Layout, Repaint }
+
+    /// <summary>The GUI event OnGUI is running for; each frame has a Layout and then a Repaint.</summary>
+    public class Event
+    {
+        public static Event current { get; internal set; }
+        public EventType type { get; internal set; }
+    }
+
     public static class GUI
     {
         public static void Box(Rect position, string text, GUIStyle style) => Host.Draw("Box", position, text, style);
