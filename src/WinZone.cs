@@ -13,6 +13,7 @@ public class WinZone : MonoBehaviour {
 	public float realStartTime;
 	
 	public GameObject youWin;
+	bool completionSent = false;
 
 	void Start () {
 		realStartTime = Time.realtimeSinceStartup;
@@ -55,13 +56,15 @@ public class WinZone : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// While both characters are inside, these messages and the completion event are sent every
-		// frame until a key loads nextLevelName.
+		// Once both characters are inside, the completion event and end-level messages are sent
+		// once; control is taken away every frame until a key loads nextLevelName.
 		if (ninjaFinished && samuraiFinished) {
-		
+			if (!completionSent) {
+			completionSent = true;
 			Lumos.Event("Completion Time", Time.realtimeSinceStartup - realStartTime);
 			Camera.mainCamera.SendMessage("logSwitches");
 			Camera.mainCamera.SendMessage("endLevel");
+			}
 			Camera.mainCamera.SendMessage("setNoControl", null);	
 			
 			if (Input.GetKeyDown("return") || Input.GetKeyDown("space") ||  Input.GetKeyDown(KeyCode.KeypadEnter))

@@ -13,11 +13,11 @@ public class LevelEndTests
         Assert.Equal("Ninja Red", Picture("Ninja Exit Sign"));
         Play.Place("Ninja", 99, 1);
         Play.Place("Samurai", 101, 1);
-        string output = Play.Output(() => Play.Run(2));
+        string output = Play.Output(() => Play.Run(4));
 
         Assert.Equal("Ninja Green", Picture("Ninja Exit Sign"));
         Assert.Equal("Samurai Green", Picture("Samurai Exit Sign"));
-        Assert.Contains("Lumos event: Completion Time", output);
+        Assert.Single(output.Split('\n'), line => line.StartsWith("Lumos event: Completion Time"));
         Assert.Contains("Lumos event: Number of times switched 0", output);
         Assert.Contains(Host.Gui, g => g.background == "levelend");
         Assert.False(Play.Get<Ninja>("Ninja").controllable);
@@ -28,7 +28,7 @@ public class LevelEndTests
         Assert.Equal("Ninja Green", Picture("Ninja Exit Sign"));
 
         Play.Place("Samurai", 101, 1);
-        Play.Run(2);
+        Assert.DoesNotContain("Completion Time", Play.Output(() => Play.Run(2)));
         Play.Run(1, "space");
         Assert.Equal("Level2", Application.loadedLevelName);
     }
