@@ -36,7 +36,7 @@ public class Enemy : MonoBehaviour
         // Any non-enemy it bumps, including boxes and ground, is sent damage; it is fine if
         // nothing receives it.
         if (!(collision.collider.CompareTag("Enemy")))
-            collision.gameObject.SendMessage("onDamage", this.damage);
+            collision.gameObject.SendMessage("onDamage", this.damage, SendMessageOptions.DontRequireReceiver);
     }
 
     public virtual void Update()
