@@ -188,7 +188,7 @@ public static class Scenes
         var fan = Solid("Fan", 45, 6, 2, 2, 12, 4, "Untagged", true).AddComponent<Fan>();
         fan.transform.parent = fanBase.transform;
         fan.fanForce = 15;
-        Make("Fan Particles", 45, 0.5f, 2, "Untagged", fan.gameObject).AddComponent<ParticleEmitter>().gameObject.AddComponent<e>();
+        Make("Fan Particles", 45, 0.5f, 2, "Untagged", fan.gameObject).AddComponent<ParticleEmitter>().gameObject.AddComponent<FanParticles>();
         var fanLever = Switch("Fan Lever", 42, true).AddComponent<Button>();
         fanLever.lever = true;
         fanLever.blue = true;
@@ -206,7 +206,7 @@ public static class Scenes
         Solid("Crate", 86, 1, 2, 1.5f, 2, 4, "Breakable").AddComponent<Breakable>();
         var walker = Make("Walker", 92, 1, 4);
         walker.AddComponent<Animation>();
-        walker.AddComponent<d>();
+        walker.AddComponent<WalkAnimation>();
 
         var exit = Solid("Exit", 100, 2, 2, 6, 4, 4, "Untagged", true).AddComponent<WinZone>();
         exit.nextLevelName = nextLevel;

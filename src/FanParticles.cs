@@ -1,10 +1,10 @@
 using System;
 
 [Serializable]
-public class e : UnityEngine.MonoBehaviour
+public class FanParticles : UnityEngine.MonoBehaviour
 {
     public bool fanOn;
-  public e() {
+  public FanParticles() {
   }
 
     public virtual void Start()
@@ -47,4 +47,4 @@ public class e : UnityEngine.MonoBehaviour
     public virtual void Main()
     {
     }
-} // END e
+} // END FanParticles

@@ -1,9 +1,9 @@
 using System;
 
 [Serializable]
-public class d : UnityEngine.MonoBehaviour
+public class WalkAnimation : UnityEngine.MonoBehaviour
 {
-  public d() {
+  public WalkAnimation() {
   }
 
     public virtual void Start()
@@ -20,4 +20,4 @@ public class d : UnityEngine.MonoBehaviour
     public virtual void Main()
     {
     }
-} // END d
+} // END WalkAnimation
