@@ -162,24 +162,21 @@ public class Ninja : MonoBehaviour {
 		controllable = control;
 		if (controllable) {
 			// The controlled ninja sits at depth 1.5, the following one at 2.8.
-			float newZ = 1.5f;
 			Vector3 thisPosition = transform.position;
-			thisPosition.z = newZ;
+			thisPosition.z = 1.5f;
 			transform.position = thisPosition;
 		} else {
-			float newZ = 2.8f;
 			Vector3 thisPosition = transform.position;
-			thisPosition.z = newZ;
+			thisPosition.z = 2.8f;
 			transform.position = thisPosition;
 		}
 	}
 
 	public void spawn(Vector3 checkpoint)
 	{
-		Vector3 checkpointBo = checkpoint;
 		// Spawns 2 units to the right of the checkpoint.
-		checkpointBo.x = checkpointBo.x + 2;
-		transform.position = checkpointBo;
+		checkpoint.x = checkpoint.x + 2;
+		transform.position = checkpoint;
 	}
 
 	public void setCompanionPosition(Vector3 position)
@@ -268,7 +265,7 @@ public class Ninja : MonoBehaviour {
 				transform.rotation = Quaternion.Euler (0, Input.GetAxisRaw ("Horizontal") * 90, 0);
 				// Facing y of 90 gives -1 and 270 gives 1, so this matches -rightWall only when
 				// running into the wall being clung to; that step is skipped.
-				if(!Mathf.Approximately((transform.rotation.eulerAngles.y - 180)/90, (float)-rightWall))
+				if(!Mathf.Approximately((transform.rotation.eulerAngles.y - 180)/90, -rightWall))
 					transform.position += transform.forward*runSpeed*Time.deltaTime;
 			}
 			
@@ -277,7 +274,7 @@ public class Ninja : MonoBehaviour {
 				transform.position += transform.up * Input.GetAxisRaw("Vertical")*runSpeed*Time.deltaTime;
 				// Pressing up while facing away from the wall kicks off it with a fixed force.
 				if(Input.GetAxisRaw("Vertical") == 1)
-					if(!Mathf.Approximately((transform.rotation.eulerAngles.y - 180)/90, (float)-rightWall))
+					if(!Mathf.Approximately((transform.rotation.eulerAngles.y - 180)/90, -rightWall))
 				{
 					rigidbody.AddForce(transform.up*500);
 					rightWall = 0;
@@ -289,9 +286,8 @@ public class Ninja : MonoBehaviour {
 				onGround = false;
 				transform.parent = null;
 				// Lifting by 0.1 before the force gets the body clear of the floor contact.
-				float newY = transform.position.y + .1f;
 				Vector3 thisPosition = transform.position;
-				thisPosition.y = newY;
+				thisPosition.y = thisPosition.y + .1f;
 				transform.position = thisPosition;
 				rigidbody.AddForce (transform.up * jumpForce);
 			}

@@ -154,9 +154,8 @@ public class Samurai : MonoBehaviour
 	public virtual void spawn(Vector3 checkpoint)
 	{
 		//respawns player 2 units behind
-		Vector3 temp = checkpoint;
-		temp.x -= 2;
-		transform.position = temp;
+		checkpoint.x -= 2;
+		transform.position = checkpoint;
 	}
 
 	public virtual void setCompanionPosition(Vector3 position)
@@ -179,7 +178,6 @@ public class Samurai : MonoBehaviour
 	public virtual IEnumerator specialAttack(float power)
 	{
 		Quaternion startRot = transform.rotation;
-		float otherZ =  transform.position.z;
 		BroadcastMessage("Drop", SendMessageOptions.DontRequireReceiver);
 		Vector3 pos = transform.position;
 		pos.z = 1.5f;
@@ -190,12 +188,12 @@ public class Samurai : MonoBehaviour
 		{
 			attack();
 			// Negating yaw turns 90 into -90, alternating left and right.
-			float z = transform.rotation.eulerAngles.y * -1;
-			Quaternion temp = transform.rotation;
-			Vector3 temp2 = temp.eulerAngles;
-			temp2.y = z;
-			temp.eulerAngles = temp2;
-			transform.rotation = temp;
+			float yaw = transform.rotation.eulerAngles.y * -1;
+			Quaternion rotation = transform.rotation;
+			Vector3 angles = rotation.eulerAngles;
+			angles.y = yaw;
+			rotation.eulerAngles = angles;
+			transform.rotation = rotation;
 			Camera.mainCamera.SendMessage("alterPower", -2);
 			power -= 2;
 			yield return new WaitForSeconds(0.1f);
