@@ -44,8 +44,8 @@ public class Enemy : MonoBehaviour
         if (this.health <= 0)
             UnityEngine.Object.Destroy(this.gameObject);
 
-        RaycastHit hit = default(RaycastHit);
-        RaycastHit behindHit = default(RaycastHit);
+        RaycastHit hit;
+        RaycastHit behindHit;
         // The ray starts one unit ahead so it does not hit the enemy's own collider.
         if (Physics.Raycast(this.transform.position + this.transform.forward, this.transform.forward, out hit, 10f))
         {

@@ -53,17 +53,15 @@ public void selected (bool on)
 		{
 			// The z shift is relative and instant, so selecting twice without deselecting moves
 			// the item 2 units forward.
-			float pos = transform.position.z-1f;
 			Vector3 temp = transform.position;
-			temp.z = pos;
+			temp.z = temp.z-1f;
 			transform.position = temp;
 		}
 		
 		else	// put this selection back
 		{
-			float pos      = transform.position.z+1f;
 			Vector3 temp = transform.position;
-			temp.z = pos;
+			temp.z = temp.z+1f;
 			transform.position = temp;
 		}
 	}

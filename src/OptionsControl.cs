@@ -26,7 +26,7 @@ public class OptionsControl : MonoBehaviour
 	{
 		realStartTime = Time.realtimeSinceStartup;
 		while (true) {
-			if(isEnabled && !controlsOpen && !controlsOpen) {
+			if(isEnabled && !controlsOpen) {
 		if( Input.GetKeyDown("up") && currentMenuItem > 0 ) {
 			menuItems[ currentMenuItem ].selected(false);
 			--currentMenuItem;

@@ -63,13 +63,10 @@ public class Tut_dialogue : MonoBehaviour {
 		if ((other.CompareTag("Samurai") && samuraiTrigger) || (other.CompareTag("Ninja") && ninjaTrigger))
 		if(!triggered)
 			{
-				GameObject[] seekTriggers;
-				seekTriggers = null;
 				// Every object tagged Trigger, this one included, removes itself if already fired,
 				// before this one is marked triggered.
-				seekTriggers = GameObject.FindGameObjectsWithTag("Trigger");
-					int i = 0 ;
-						for(i=0;i<seekTriggers.Length;i++)
+				GameObject[] seekTriggers = GameObject.FindGameObjectsWithTag("Trigger");
+						for(int i=0;i<seekTriggers.Length;i++)
 				seekTriggers[i].SendMessage("KillIfTriggered", null, SendMessageOptions.DontRequireReceiver);				
 					triggered = true;
 				StartCoroutine(show());
